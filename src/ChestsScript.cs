@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class ChestsScript : MonoBehaviour {
+    public GameObject bloqueador;
+}
