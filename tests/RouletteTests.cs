@@ -55,6 +55,7 @@ public class RouletteTests {
         var quarters = new (float, int, string)[] {
             (0, 1, "Collect"), (45, 1, "Collect"), (315, 1, "Collect"), (45.1f, 4, "Close"), (90, 4, "Close"), (134.9f, 4, "Close"),
             (135, 3, "Collect"), (180, 3, "Collect"), (225, 3, "Collect"), (225.1f, 2, "Close"), (270, 2, "Close"), (314.9f, 2, "Close"),
+            (360 + 90, 4, "Close"), // past a whole turn
         };
         foreach (var (angle, rew, text) in quarters) {
             roulette = StopAt(angle);
