@@ -181,7 +181,7 @@ public class RouletteScript : MonoBehaviour {
     private void GetSmallRewards() {
         GameObject myDiamond = Instantiate(DiamondPrefab,
                                            SmallDiamond.transform.position,
-                                           Quaternion.identity) as GameObject;
+                                           Quaternion.identity);
         myDiamond.transform.SetParent(SmallDiamond.transform);
         myDiamond.GetComponent<RectTransform>().offsetMax = SmallDiamond.GetComponent<RectTransform>().offsetMax;
         myDiamond.GetComponent<RectTransform>().offsetMin = SmallDiamond.GetComponent<RectTransform>().offsetMin;
@@ -210,7 +210,7 @@ public class RouletteScript : MonoBehaviour {
     private void GetBigRewards() {
         GameObject myDiamond = Instantiate(DiamondPrefab,
                                            BigDiamond.transform.position,
-                                           Quaternion.identity) as GameObject;
+                                           Quaternion.identity);
         myDiamond.transform.SetParent(BigDiamond.transform);
         myDiamond.GetComponent<RectTransform>().offsetMax = BigDiamond.GetComponent<RectTransform>().offsetMax;
         myDiamond.GetComponent<RectTransform>().offsetMin = BigDiamond.GetComponent<RectTransform>().offsetMin;
