@@ -88,12 +88,7 @@ public class RouletteScript : MonoBehaviour {
     public void StartGirar() {
         
         SpinAgainForVideo.GetComponent<Image>().color = Color.white;
-        Color mynewcolor = new Color();
-        mynewcolor.r = 1;
-        mynewcolor.g = 0.42f;
-        mynewcolor.b = 0.08f;
-        mynewcolor.a = 1;
-        SpinAgainForVideo.transform.GetChild(1).GetComponent<Image>().color = mynewcolor;
+        SpinAgainForVideo.transform.GetChild(1).GetComponent<Image>().color = new Color(1, 0.42f, 0.08f, 1);
 
 
         if (!girando && !parando && !parado) {
